@@ -376,6 +376,9 @@ namespace MCME
 		public void setFileData() {
 			string sFilename = sSharePath + sSHAREDLOCATION + sDATAFILE;
 
+			// Create the MCME folder if it does not exist yet
+			Directory.CreateDirectory(sSharePath + sSHAREDLOCATION);
+
 			// Open the file as a stream writer
 			StreamWriter oWriter = new StreamWriter(sFilename);
 
@@ -422,6 +425,9 @@ namespace MCME
 			string sFilename = sSharePath + sSHAREDLOCATION + sCONFIGFILE;
 
 			try {
+				// Create the MCME folder if it does not exist yet
+				Directory.CreateDirectory(sSharePath + sSHAREDLOCATION);
+
 				// File.Create truncates any existing config file, so every value is rewritten on
 				// each save.
 				Stream oFile = File.Create(sFilename);
