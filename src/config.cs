@@ -135,6 +135,9 @@ namespace MCME
 
 				// Obtain value from the key
 				oPath = (string)regMachine.GetValue(sSHAREDDOCKEY);
+
+				// Release the key
+				regMachine.Close();
 			} catch(Exception e) {
 				// Didn't work, so send back empty string
 				oPath = "";
@@ -161,6 +164,9 @@ namespace MCME
 
 				// Obtain value from the key
 				oPath = (string)regMachine.GetValue(sDESKTOPDOCKEY);
+
+				// Release the key
+				regMachine.Close();
 			} catch(Exception e) {
 				// Didn't work, so send back empty string
 				oPath = "";
