@@ -184,7 +184,7 @@ namespace MCME
 			try {
 				// Tables[name] returns null for a table that does not exist instead of throwing,
 				// so callers must check for null either way.
-				return (DataTable)dsData.Tables["FileLocations"];
+				return dsData.Tables["FileLocations"];
 			} catch(Exception e) {
 				return null;
 			}
@@ -196,7 +196,7 @@ namespace MCME
 		/// <returns></returns>
 		public DataTable getFileTypes() {
 			try {
-				return (DataTable)dsData.Tables["FileTypes"];
+				return dsData.Tables["FileTypes"];
 			} catch(Exception e) {
 				return null;
 			}
