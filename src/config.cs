@@ -124,7 +124,7 @@ namespace MCME
 		private string findSharedDocumentsPath() {
 			// An empty string is returned when the key or value cannot be read. Callers then build
 			// paths such as "\MCME\data.xml" relative to the drive root.
-			string oPath;
+			string sPath;
 
 			try {
 				// Open HKEY_LOCAL_MACHINE
@@ -134,17 +134,17 @@ namespace MCME
 				regMachine = regMachine.OpenSubKey(sSHAREDDOCREG);
 
 				// Obtain value from the key
-				oPath = (string)regMachine.GetValue(sSHAREDDOCKEY);
+				sPath = (string)regMachine.GetValue(sSHAREDDOCKEY);
 
 				// Release the key
 				regMachine.Close();
 			} catch(Exception e) {
 				// Didn't work, so send back empty string
-				oPath = "";
+				sPath = "";
 				Console.WriteLine("Failed to obtain share path from registry.");
 			}
 
-			return oPath;
+			return sPath;
 		}
 
 		/// <summary>
@@ -153,27 +153,27 @@ namespace MCME
 		/// </summary>
 		/// <returns></returns>
 		private string findDesktopPath() {
-			string oPath;
+			string sPath;
 
 			try {
 				// Open HKEY_CURRENT_USER
-				RegistryKey regMachine = Registry.CurrentUser;
+				RegistryKey regUser = Registry.CurrentUser;
 
 				// Open specific key
-				regMachine = regMachine.OpenSubKey(sSHAREDDOCREG);
+				regUser = regUser.OpenSubKey(sSHAREDDOCREG);
 
 				// Obtain value from the key
-				oPath = (string)regMachine.GetValue(sDESKTOPDOCKEY);
+				sPath = (string)regUser.GetValue(sDESKTOPDOCKEY);
 
 				// Release the key
-				regMachine.Close();
+				regUser.Close();
 			} catch(Exception e) {
 				// Didn't work, so send back empty string
-				oPath = "";
+				sPath = "";
 				Console.WriteLine("Failed to obtain share path from registry.");
 			}
 
-			return oPath;
+			return sPath;
 		}
 
 		/// <summary>
